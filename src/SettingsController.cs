@@ -27,8 +27,7 @@ public class SettingsController : MonoBehaviour
         // set in the inspector.
         bgmusic = GameObject.FindGameObjectWithTag("BGmusic").GetComponent<AudioSource>();
         bgmusic.volume = value;
-        // The "#.#" format leaves the label empty when the volume is 0.
-        vol.text = (bgmusic.volume * 100).ToString("#.#");
+        vol.text = (bgmusic.volume * 100).ToString("0.#");
         PlayerPrefs.SetFloat("volume", bgmusic.volume);
     }
 }
