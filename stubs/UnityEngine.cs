@@ -1,5 +1,4 @@
-// A plain stand-in for the Unity engine's API, not the engine: the types and members that src/
-// calls, and the few that example/Host.cs needs to set scenes up and drive them.
+// A plain stand-in for the Unity engine's API: what src/ calls and example/Host.cs needs, no more.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -7,18 +6,14 @@ using System.Linq;
 
 namespace UnityEngine
 {
-    public struct Vector2
+    public record struct Vector2(float x, float y)
     {
-        public float x, y;
-        public Vector2(float x, float y) { this.x = x; this.y = y; }
         public static Vector2 up => new(0, 1);
         public static Vector2 operator *(Vector2 a, float d) => new(a.x * d, a.y * d);
     }
 
-    public struct Vector3
+    public record struct Vector3(float x, float y, float z)
     {
-        public float x, y, z;
-        public Vector3(float x, float y, float z) { this.x = x; this.y = y; this.z = z; }
         public static Vector3 left => new(-1, 0, 0);
         public static Vector3 operator +(Vector3 a, Vector3 b) => new(a.x + b.x, a.y + b.y, a.z + b.z);
         public static Vector3 operator *(Vector3 a, float d) => new(a.x * d, a.y * d, a.z * d);
@@ -53,7 +48,6 @@ namespace UnityEngine
         {
             var copy = new GameObject(original.name + "(Clone)");
             copy.transform.position = position;
-            copy.transform.rotation = rotation;
             foreach (var c in original.components)
             {
                 var k = (Component)c.MemberwiseClone();
@@ -67,14 +61,14 @@ namespace UnityEngine
     public class MonoBehaviour : Component { }
     public class AudioSource : Component { public float volume = 1; }
     public class Rigidbody2D : Component { public Vector2 velocity; }
-    public class Collider2D : Component { }
+    public class Collider2D : Component { public Vector2 offset, size; public bool isTrigger; }
     public class Collision2D { public GameObject gameObject; }
     public class ContextMenu : Attribute { public ContextMenu(string name) { } }
     public enum KeyCode { None, Space }
 
     public static class Input
     {
-        public static KeyCode down;  // held down by the host for one frame
+        public static KeyCode down;  // held down for one frame
         public static bool GetKeyDown(KeyCode key) => down == key;
     }
 
@@ -89,16 +83,11 @@ namespace UnityEngine
         public const string path = "prefs.txt";
         static Dictionary<string, string> Load() =>
             File.Exists(path) ? File.ReadLines(path).Select(l => l.Split('=')).ToDictionary(p => p[0], p => p[1]) : new();
-
-        static void Set(string key, object value)
-        {
-            var prefs = Load();
-            prefs[key] = value.ToString();
-            File.WriteAllLines(path, prefs.Select(p => p.Key + "=" + p.Value));
-        }
-
-        public static int GetInt(string key, int defaultValue = 0) => Load().TryGetValue(key, out var v) ? int.Parse(v) : defaultValue;
-        public static float GetFloat(string key, float defaultValue = 0) => Load().TryGetValue(key, out var v) ? float.Parse(v) : defaultValue;
+        static string Get(string key, object defaultValue) => Load().GetValueOrDefault(key, defaultValue.ToString());
+        static void Set(string key, object value) =>
+            File.WriteAllLines(path, Load().Where(p => p.Key != key).Select(p => p.Key + "=" + p.Value).Append(key + "=" + value));
+        public static int GetInt(string key, int defaultValue = 0) => int.Parse(Get(key, defaultValue));
+        public static float GetFloat(string key, float defaultValue = 0) => float.Parse(Get(key, defaultValue));
         public static void SetInt(string key, int value) => Set(key, value);
         public static void SetFloat(string key, float value) => Set(key, value);
     }
@@ -113,8 +102,7 @@ namespace UnityEngine
 
     public static class Random
     {
-        static readonly System.Random random = new();
-        public static float Range(float min, float max) => min + (float)random.NextDouble() * (max - min);
+        public static float Range(float min, float max) => min + (float)System.Random.Shared.NextDouble() * (max - min);
     }
 }
 
@@ -128,7 +116,7 @@ namespace UnityEngine.SceneManagement
 {
     public static class SceneManager
     {
-        public static object requested;  // a scene's name or build index, loaded before the next frame
+        public static object requested;  // a name or build index, loaded in the next frame
         public static void LoadScene(string name) => requested = name;
         public static void LoadSceneAsync(string name) => requested = name;
         public static void LoadSceneAsync(int index) => requested = index;
