@@ -81,12 +81,12 @@ public class HostTests
             Host.Command(Find("Bird").transform.position.y < gap.FirstOrDefault() - 1 ? "space" : "1");
         }
         var pipes = GameObject.scene.Where(g => g.name == "pipe(Clone)").Select(g => g.transform).ToList();
-        Assert.Equal(3, pipes.Count);
         Assert.Equal(-5, pipes[0].position.x, 0.01);
         Assert.All(pipes, p => Assert.InRange(p.position.y, -4, 4));
         pipes[0].position = new Vector3(-29.95f, 0, 0);
         Assert.Contains("| 1 | Bird", Host.Command("1"));
         Assert.Contains("pipe murdered", output.ToString());
+        Assert.Equal(2, GameObject.scene.Count(g => g.name == "pipe(Clone)"));
         var line = Host.Command("200");
         Assert.Contains("Game over |", line);
         Assert.NotEqual(0, PlayerPrefs.GetInt("score"));
