@@ -29,7 +29,7 @@ public class pipeSpawner : MonoBehaviour
     }
 
     void spawn(){
-        GameObject new_pipe = Instantiate(pipe, 
+        Instantiate(pipe, 
             new Vector3(transform.position.x, 
                         Random.Range(transform.position.y-heightOffset, 
                                      transform.position.y+heightOffset), 
