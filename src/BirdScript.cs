@@ -42,20 +42,20 @@ public class BirdScript : MonoBehaviour
         // collision shows the normal one.
         if (collision.gameObject.name == "upperBound"){
             Debug.Log(collision.gameObject.name);
-            restart1();
+            alt_gameOver();
         }else{
-            restart();
+            gameOver();
         }
     }
 
-    void restart(){
+    void gameOver(){
         // Pausing time stops every Time.deltaTime mover until a menu sets timeScale back to 1.
         Time.timeScale = 0;
         logic.overdisplay();
         life = false;
     }
 
-    void restart1(){
+    void alt_gameOver(){
         Time.timeScale = 0;
         logic.alt_overdisplay();
         life = false;
